@@ -435,6 +435,7 @@ namespace BrataRex
                 this.listBox2.Items.Add(this.listBox1.SelectedItem.ToString());
                 this.listBox3.Items.Add(this.listBox1.SelectedItem.ToString());
             }
+            form.Dispose();
         }
 
         /// <summary>
@@ -458,6 +459,7 @@ namespace BrataRex
                 this.listBox2.Items.Add(this.listBox1.SelectedItem.ToString());
                 this.listBox3.Items.Add(this.listBox1.SelectedItem.ToString());
             }
+            form.Dispose();
         }
     }
 }
