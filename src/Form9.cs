@@ -42,7 +42,6 @@ namespace BrataRex
 
         private void button1_Click(object sender, EventArgs e)
         {
-            Ini.IniFile file2;
             this.saveFileDialog1.Filter = @"ini Files (*.ini)|*.ini|all Files (*.*)|*.*";
             this.saveFileDialog1.DefaultExt = "ini";
             if (this.saveFileDialog1.ShowDialog() == DialogResult.OK)
@@ -50,7 +49,7 @@ namespace BrataRex
                 string index = "g";
                 string str2 = "";
                 Ini.IniFile file = new Ini.IniFile(Global.aPath + "romopt.ini");
-                file2 = new Ini.IniFile(this.saveFileDialog1.FileName.ToString());
+                Ini.IniFile file2 = new Ini.IniFile(this.saveFileDialog1.FileName);
                 // Count is taken from listBox3, and the loops index listBox2 with the same i,
                 // which relies on both lists always being filled and cleared together.
                 file2.IniWriteValue("Global", "Count", this.listBox3.Items.Count.ToString());
@@ -154,9 +153,6 @@ namespace BrataRex
             List<string> list = new List<string>();
             List<string> fileList = new List<string>();
             List<string> list3 = new List<string>();
-            list.Clear();
-            fileList.Clear();
-            list3.Clear();
             // A path of length 0 or 1 counts as not set and is skipped, so an unset folder adds
             // nothing to the list.
             if (Global.ePath.Length > 1)
@@ -171,23 +167,21 @@ namespace BrataRex
             {
                 for (int i = 0; i < fileList.Count; i++)
                 {
-                    list.Add(fileList[i].ToString());
+                    list.Add(fileList[i]);
                 }
             }
             if (Global.ePath1.Length > 1)
             {
                 for (int j = 0; j < list3.Count; j++)
                 {
-                    list.Add(list3[j].ToString());
+                    list.Add(list3[j]);
                 }
             }
             for (int k = 0; k < list.Count; k++)
             {
-                string path = list[k].ToString();
-                string fileName = Path.GetFileName(path);
                 // Only the file name is kept, so the same name found in both folders shows up
                 // twice and both entries map to the same settings section.
-                this.listBox1.Items.Add(fileName);
+                this.listBox1.Items.Add(Path.GetFileName(list[k]));
             }
         }
 
