@@ -148,7 +148,7 @@ namespace BrataRex
         {
             if (level == 1)
             {
-                Global.ePath = string.Concat(new object[] { "o:", Path.DirectorySeparatorChar, "iso", Path.DirectorySeparatorChar, "dc" });
+                Global.ePath = "o:" + Path.DirectorySeparatorChar + "iso" + Path.DirectorySeparatorChar + "dc";
             }
             List<string> list = new List<string>();
             List<string> fileList = new List<string>();
