@@ -46,87 +46,87 @@ namespace BrataRex
             this.saveFileDialog1.DefaultExt = "ini";
             if (this.saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string index = "g";
-                string str2 = "";
-                Ini.IniFile file = new Ini.IniFile(Global.aPath + "romopt.ini");
-                Ini.IniFile file2 = new Ini.IniFile(this.saveFileDialog1.FileName);
+                string key = "g";
+                string value = "";
+                Ini.IniFile settings = new Ini.IniFile(Global.aPath + "romopt.ini");
+                Ini.IniFile export = new Ini.IniFile(this.saveFileDialog1.FileName);
                 // Count is taken from listBox3, and the loops index listBox2 with the same i,
                 // which relies on both lists always being filled and cleared together.
-                file2.IniWriteValue("Global", "Count", this.listBox3.Items.Count.ToString());
+                export.IniWriteValue("Global", "Count", this.listBox3.Items.Count.ToString());
                 for (int i = 0; i < this.listBox3.Items.Count; i++)
                 {
-                    index = "g" + (i + 1);
+                    key = "g" + (i + 1);
                     // Global entries g1..gN give the export names in pick order; with two games,
                     // Count=2, g1 and g2 name the first and second added items.
-                    file2.IniWriteValue("Global", index, this.listBox2.Items[i].ToString());
+                    export.IniWriteValue("Global", key, this.listBox2.Items[i].ToString());
                 }
                 for (int j = 0; j < this.listBox3.Items.Count; j++)
                 {
                     // Options are read from the section named by the original file name in
                     // romopt.ini and written under the export name, so a renamed game carries its
                     // settings across.
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "region");
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "region");
                     // A key is written only when it has a non-empty value, so games without a
                     // stored option leave that key out of the new file rather than writing an
                     // empty entry.
-                    if (str2.Length > 0)
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "region", file.IniReadValue(this.listBox3.Items[j].ToString(), "region"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "region", settings.IniReadValue(this.listBox3.Items[j].ToString(), "region"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "fullscreen");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "fullscreen");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "fullscreen", file.IniReadValue(this.listBox3.Items[j].ToString(), "fullscreen"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "fullscreen", settings.IniReadValue(this.listBox3.Items[j].ToString(), "fullscreen"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "MMU");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "MMU");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "MMU", file.IniReadValue(this.listBox3.Items[j].ToString(), "MMU"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "MMU", settings.IniReadValue(this.listBox3.Items[j].ToString(), "MMU"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "SH4core");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "SH4core");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "SH4core", file.IniReadValue(this.listBox3.Items[j].ToString(), "SH4core"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "SH4core", settings.IniReadValue(this.listBox3.Items[j].ToString(), "SH4core"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "PADcfg");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "PADcfg");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "PADcfg", file.IniReadValue(this.listBox3.Items[j].ToString(), "PADcfg"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "PADcfg", settings.IniReadValue(this.listBox3.Items[j].ToString(), "PADcfg"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "LCD");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "LCD");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "LCD", file.IniReadValue(this.listBox3.Items[j].ToString(), "LCD"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "LCD", settings.IniReadValue(this.listBox3.Items[j].ToString(), "LCD"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "cable");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "cable");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "cable", file.IniReadValue(this.listBox3.Items[j].ToString(), "cable"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "cable", settings.IniReadValue(this.listBox3.Items[j].ToString(), "cable"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "aniso");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "aniso");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "aniso", file.IniReadValue(this.listBox3.Items[j].ToString(), "aniso"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "aniso", settings.IniReadValue(this.listBox3.Items[j].ToString(), "aniso"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "GDMT");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "GDMT");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "GDMT", file.IniReadValue(this.listBox3.Items[j].ToString(), "GDMT"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "GDMT", settings.IniReadValue(this.listBox3.Items[j].ToString(), "GDMT"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "Status");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "Status");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "Status", file.IniReadValue(this.listBox3.Items[j].ToString(), "Status"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "Status", settings.IniReadValue(this.listBox3.Items[j].ToString(), "Status"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "Notes");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "Notes");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "Notes", file.IniReadValue(this.listBox3.Items[j].ToString(), "Notes"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "Notes", settings.IniReadValue(this.listBox3.Items[j].ToString(), "Notes"));
                     }
-                    str2 = file.IniReadValue(this.listBox3.Items[j].ToString(), "DC/Naomi");
-                    if (str2.Length > 0)
+                    value = settings.IniReadValue(this.listBox3.Items[j].ToString(), "DC/Naomi");
+                    if (value.Length > 0)
                     {
-                        file2.IniWriteValue(this.listBox2.Items[j].ToString(), "DC/Naomi", file.IniReadValue(this.listBox3.Items[j].ToString(), "DC/Naomi"));
+                        export.IniWriteValue(this.listBox2.Items[j].ToString(), "DC/Naomi", settings.IniReadValue(this.listBox3.Items[j].ToString(), "DC/Naomi"));
                     }
                 }
                 MessageBox.Show("Export OK");
@@ -152,7 +152,7 @@ namespace BrataRex
             }
             List<string> list = new List<string>();
             List<string> fileList = new List<string>();
-            List<string> list3 = new List<string>();
+            List<string> fileList1 = new List<string>();
             // A path of length 0 or 1 counts as not set and is skipped, so an unset folder adds
             // nothing to the list.
             if (Global.ePath.Length > 1)
@@ -161,7 +161,7 @@ namespace BrataRex
             }
             if (Global.ePath1.Length > 1)
             {
-                list3 = new ListFiles().GetFileList(Global.ePath1, false);
+                fileList1 = new ListFiles().GetFileList(Global.ePath1, false);
             }
             if (Global.ePath.Length > 1)
             {
@@ -172,9 +172,9 @@ namespace BrataRex
             }
             if (Global.ePath1.Length > 1)
             {
-                for (int j = 0; j < list3.Count; j++)
+                for (int j = 0; j < fileList1.Count; j++)
                 {
-                    list.Add(list3[j]);
+                    list.Add(fileList1[j]);
                 }
             }
             for (int k = 0; k < list.Count; k++)
